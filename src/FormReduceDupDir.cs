@@ -3301,6 +3301,15 @@ namespace ReduceDupDir
                 _canceled = false;
                 startEvent = new System.Threading.ManualResetEvent(false);
                 this.ownerForm = owner;
+                // Mono's X11 driver cannot serve message loops on two threads, and without a window
+                // manager it never activates the form, so startEvent would never be set. On Mono the
+                // form is built on the caller's thread and shown modeless; the scan's DoEvents calls
+                // let a click on Cancel through.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    Run();
+                    return;
+                }
                 thread = new System.Threading.Thread(new System.Threading.ThreadStart(Run));
                 // As a background thread it never keeps the process alive after the main form
                 // exits.
@@ -3341,6 +3350,11 @@ namespace ReduceDupDir
                     // Width 1024 with a dialog 336 wide gives Left 100 + (1024 - 336) / 2 = 444.
                     form.Left = ownerForm.Left + ((ownerForm.Width - form.Width) / 2);
                     form.Top = ownerForm.Top + ((ownerForm.Height - form.Height) / 2);
+                }
+                if (thread == null)
+                {
+                    form.Show(ownerForm);
+                    return;
                 }
                 form.ShowDialog();
                 form.Dispose();

@@ -652,11 +652,11 @@ namespace ReduceDupDir
                     {
                         for (; i < listMax; i++)
                         {
-                            // A trailing backslash is added before prefix comparison so that C:\AB
-                            // is not treated as a parent of C:\ABC. Comparison is on upper-case
-                            // text, so case is ignored.
-                            string strCheck = ListBoxOwnDir.Items[i].ToString().ToUpper() + "\\";
-                            string strPathCheck = strPath + "\\";
+                            // A trailing directory separator is added before prefix comparison so
+                            // that C:\AB is not treated as a parent of C:\ABC. Comparison is on
+                            // upper-case text, so case is ignored.
+                            string strCheck = ListBoxOwnDir.Items[i].ToString().ToUpper() + Path.DirectorySeparatorChar;
+                            string strPathCheck = strPath + Path.DirectorySeparatorChar;
                             if (strCheck == strPathCheck)
                             {
                                 WriteLog("既に登録されています。(" + ListBoxOwnDir.Items[i].ToString() + ")");

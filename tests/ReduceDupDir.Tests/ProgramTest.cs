@@ -114,23 +114,11 @@ namespace ReduceDupDir.Tests
 
         protected static void Press(Control within, string caption)
         {
-            foreach (Control c in within.Controls)
-            {
-                if (c is Button b && b.Text == caption)
-                {
-                    b.PerformClick();
-                    return;
-                }
-                if (c.HasChildren && Find(c, caption))
-                {
-                    Press(c, caption);
-                    return;
-                }
-            }
-            throw new InvalidOperationException("no button " + caption);
+            Button button = FindButton(within, caption) ?? throw new InvalidOperationException("no button " + caption);
+            button.PerformClick();
         }
 
-        static bool Find(Control within, string caption) => within.Controls.Cast<Control>().Any(c => (c is Button && c.Text == caption) || Find(c, caption));
+        static Button FindButton(Control within, string caption) => within.Controls.Cast<Control>().Select(c => c is Button b && b.Text == caption ? b : FindButton(c, caption)).FirstOrDefault(b => b != null);
 
         /// <summary>Adds a directory through Add: the folder dialog opens on the last chosen directory and OK is pressed.</summary>
         protected static void Add(FormReduceDupDir f, string path)

@@ -3303,8 +3303,8 @@ namespace ReduceDupDir
                 this.ownerForm = owner;
                 // Mono's X11 driver cannot serve message loops on two threads, and without a window
                 // manager it never activates the form, so startEvent would never be set. On Mono the
-                // form is built on the caller's thread and shown modeless; the scan's DoEvents calls
-                // let a click on Cancel through.
+                // form is built on the caller's thread and shown modeless; SetMessage pumps that
+                // thread, so the dialog is redrawn and a click on Cancel is taken.
                 if (Type.GetType("Mono.Runtime") != null)
                 {
                     Run();
@@ -3395,6 +3395,9 @@ namespace ReduceDupDir
                 if (form != null && !form.IsDisposed)
                 {
                     form.Label1.Text = _message;
+                    // On Mono the form lives on the caller's thread, where Invoke pumps nothing.
+                    if (thread == null)
+                        Application.DoEvents();
                 }
             }
 

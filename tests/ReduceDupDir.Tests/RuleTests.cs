@@ -51,6 +51,23 @@ namespace ReduceDupDir.Tests
         }
 
         [Fact]
+        public void Cancel_IsTakenWhenTheProgressMessageChanges_BeforeAnyFileIsDeleted()
+        {
+            string junk = FileAt("junk.txt");
+            File.WriteAllText(StartupFile("ReduceDeleteList.txt"), "junk\n");
+            var f = Start();
+            Box(f, "checkBoxDeleteFile").Checked = true;
+            Add(f, Root);
+            // The scan's own yield to the window never comes in this run.
+            Set(f, "lastProgressDispTime", System.DateTime.Now.AddHours(1));
+
+            WhenOpen("ProgressForm", d => Press(d, "キャンセル"));
+            Click(f, "ButtonCheck_Click");
+
+            Assert.True(File.Exists(junk));
+        }
+
+        [Fact]
         public void DeleteWordList_KeepsTheOldFileWhenItsTextCannotBeSaved()
         {
             File.WriteAllText(StartupFile("ReduceDeleteFiles.txt"), "old");

@@ -104,12 +104,19 @@ namespace ReduceDupDir.Tests
             {
                 Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == typeName && x.Visible);
                 if (open == null)
+                {
+                    System.Threading.Thread.Sleep(20);
                     return;
+                }
                 timer.Stop();
                 timer.Dispose();
                 answer(open);
             };
             timer.Start();
+            // Mono ticks a timer at most every 15 ms from the moment it last checked it. Waiting that
+            // out here and at each tick that finds nothing leaves the timer due at the program's next
+            // DoEvents, which may be the only one before the step being answered.
+            System.Threading.Thread.Sleep(20);
         }
 
         protected static void Press(Control within, string caption)

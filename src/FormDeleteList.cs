@@ -69,8 +69,12 @@ namespace ReduceDupDir
                         delegate () { ButtonClose_Click(sender, e); }));
                 return;
             }
-            // The save result is ignored, so the dialog closes even when writing fails.
-            SaveList(textBoxDeleteFiles.Text);
+            // A failed save keeps the dialog open, so the edits are not lost.
+            if (!SaveList(textBoxDeleteFiles.Text))
+            {
+                MessageBox.Show("保存できませんでした。\n" + GetListPath_UTF8(), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             Application.DoEvents();
 
             Close();
@@ -122,7 +126,7 @@ namespace ReduceDupDir
         /// <summary>
         /// Moves an older list file into the UTF-8 list once: its text is shown, copied to the new
         /// file, and the old file is deleted only after that save succeeds. An empty or failed read
-        /// never deletes it.
+        /// never deletes it, and an empty one leaves the new list file to be read.
         /// </summary>
         private void FormDeleteList_Load(object sender, EventArgs e)
         {
@@ -149,10 +153,10 @@ namespace ReduceDupDir
                             {
                                 System.IO.File.Delete(path);
                             }
+                            // Returns even when the old file was not deleted, so the new list file
+                            // is not read on that path.
+                            return;
                         }
-                        // Returns even when the old file was empty or not deleted, so the new list
-                        // file is not read on that path.
-                        return;
                     }
                     catch
                     {

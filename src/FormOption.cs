@@ -183,9 +183,9 @@ namespace ReduceDupDir
         /// <summary>
         /// Appends a row (before, after, comment) unless a row with the same before text exists.
         /// The comparison is exact and case-sensitive, so "A" and "a" both get rows. An empty
-        /// before text is also accepted as a key.
+        /// before text is also accepted as a key. Returns whether a row was appended.
         /// </summary>
-        private void AddDefText(string b, string c, string data)
+        private bool AddDefText(string b, string c, string data)
         {
             bool Exists = false;
             if (listViewChangeText.Items.Count > 0)
@@ -207,6 +207,7 @@ namespace ReduceDupDir
                 Dat.SubItems.Add(data);
                 Dat.Selected = true;
             }
+            return !Exists;
         }
 
         private void ButtonCharDef_Click(object sender, EventArgs e)
@@ -313,14 +314,14 @@ namespace ReduceDupDir
 
         private void ButtonAddCharitem_Click(object sender, EventArgs e)
         {
-            AddDefText(textBoxSource.Text, textBoxDest.Text, textBoxComment.Text);
+            // A Source already in the list adds nothing, so nothing is reported or selected.
+            if (!AddDefText(textBoxSource.Text, textBoxDest.Text, textBoxComment.Text))
+                return;
             FormOption.Instance.RepTextChange = true;
             labelInfo.Text = "add: " + textBoxSource.Text;
             listViewChangeText.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
-            // Items.Count - 1 is the last row only when AddDefText appended one. If Source was
-            // already in the list, nothing is added and the last row, not the duplicate, gets
-            // selected. With an empty list and an empty Source, Source is still added as a new
-            // row, so the count here is at least 1.
+            // Items.Count - 1 is the row AddDefText appended. With an empty list and an empty
+            // Source, Source is still added as a new row, so the count here is at least 1.
             int lvCount = checked(listViewChangeText.Items.Count - 1);
             listViewChangeText.Items[lvCount].Selected = true;
             listViewChangeText.Focus();

@@ -230,18 +230,18 @@ namespace ReduceDupDir
                                   {"⑰","(17)", "def:Arib文字円で囲んだ17"},
                                   {"⑱","(18)", "def:Arib文字円で囲んだ18"},
                                   {"⑲","(19)", "def:Arib文字円で囲んだ19"},
-                                  {"⑳","(2)", "def:Arib文字円で囲んだ20"},
-                                  {"㉑","(2)", "def:Arib文字円で囲んだ21"},
-                                  {"㉒","(2)", "def:Arib文字円で囲んだ22"},
-                                  {"㉓","(2)", "def:Arib文字円で囲んだ23"},
-                                  {"㉔","(2)", "def:Arib文字円で囲んだ24"},
-                                  {"㉕","(2)", "def:Arib文字円で囲んだ25"},
-                                  {"㉖","(2)", "def:Arib文字円で囲んだ26"},
-                                  {"㉗","(2)", "def:Arib文字円で囲んだ27"},
-                                  {"㉘","(2)", "def:Arib文字円で囲んだ28"},
-                                  {"㉙","(2)", "def:Arib文字円で囲んだ29"},
-                                  {"㉚","(2)", "def:Arib文字円で囲んだ30"},
-                                  {"㉛","(2)", "def:Arib文字円で囲んだ31"},
+                                  {"⑳","(20)", "def:Arib文字円で囲んだ20"},
+                                  {"㉑","(21)", "def:Arib文字円で囲んだ21"},
+                                  {"㉒","(22)", "def:Arib文字円で囲んだ22"},
+                                  {"㉓","(23)", "def:Arib文字円で囲んだ23"},
+                                  {"㉔","(24)", "def:Arib文字円で囲んだ24"},
+                                  {"㉕","(25)", "def:Arib文字円で囲んだ25"},
+                                  {"㉖","(26)", "def:Arib文字円で囲んだ26"},
+                                  {"㉗","(27)", "def:Arib文字円で囲んだ27"},
+                                  {"㉘","(28)", "def:Arib文字円で囲んだ28"},
+                                  {"㉙","(29)", "def:Arib文字円で囲んだ29"},
+                                  {"㉚","(30)", "def:Arib文字円で囲んだ30"},
+                                  {"㉛","(31)", "def:Arib文字円で囲んだ31"},
                                   {"❶","(1)", "def:Arib文字●に白抜き1"},
                                   {"❷","(2)", "def:Arib文字●に白抜き2"},
                                   {"❸","(3)", "def:Arib文字●に白抜き3"},
@@ -858,7 +858,17 @@ namespace ReduceDupDir
                 // ごみ箱等ルートの数字ディレクトリは除外
                 return false;
             }
-            FileAttributes attributes = File.GetAttributes(dir);
+            FileAttributes attributes;
+            try
+            {
+                attributes = File.GetAttributes(dir);
+            }
+            catch (IOException)
+            {
+                // A path too long to read or a directory gone since the scan listed it.
+                WriteLog("ディレクトリにアクセスできません(権限がない場合など): " + dir);
+                return false;
+            }
 
             // 非表示属性系は除外
             if ((attributes & FileAttributes.Hidden) == FileAttributes.Hidden || (attributes & FileAttributes.Offline) == FileAttributes.Offline || (attributes & FileAttributes.ReparsePoint) == FileAttributes.ReparsePoint || (attributes & FileAttributes.System) == FileAttributes.System || (attributes & FileAttributes.Temporary) == FileAttributes.Temporary)
@@ -903,11 +913,10 @@ namespace ReduceDupDir
                     return list;
                 }
 
-                // Only UnauthorizedAccessException is caught here. Other IO errors reach the
-                // caller.
                 dirs = System.IO.Directory.GetDirectories(dirPath);
             }
-            catch (UnauthorizedAccessException)
+            // A path too long to read or a directory gone since Exists is skipped like a denied one.
+            catch (Exception ex) when (ex is UnauthorizedAccessException || ex is IOException)
             {
                 //アクセスが拒否されたとき。
                 WriteLog("ディレクトリにアクセスできません(権限がない場合など): " + dirPath);         
@@ -957,6 +966,8 @@ namespace ReduceDupDir
                         list.Add(s);
                     }
                 }
+                // This directory was listed, whatever its last child's recursion left in the flag.
+                getdir_accesserrflag = false;
                 // 進捗表示スキップ
                 GetAllDirectoryDisp();
             }
@@ -1168,12 +1179,13 @@ namespace ReduceDupDir
                         if (i > 0)
                         {
                             string b_FullPath = tempLv.Items[i - 1].Text; // 前のパスが含まれていたらバイパス処理
-                            // This is a substring test against the previous entry. If the parent
-                            // path contains the previous path, the entry is skipped, so nested
-                            // chains are reported only once. For example, with C:\A\A already
-                            // listed, C:\A\A\A is skipped. Because entries are removed as they
-                            // fail, "previous" means the previous entry still in the list.
-                            if (strParentFile.IndexOf(b_FullPath) >= 0)
+                            // This is a substring test against the previous entry, each with a
+                            // separator appended. If the parent path contains the previous path,
+                            // the entry is skipped, so nested chains are reported only once. For
+                            // example, with C:\A\A already listed, C:\A\A\A is skipped but
+                            // C:\A\AB\AB is not. Because entries are removed as they fail,
+                            // "previous" means the previous entry still in the list.
+                            if ((strParentFile + Path.DirectorySeparatorChar).IndexOf(b_FullPath + Path.DirectorySeparatorChar) >= 0)
                             {
                                 skipflag = true;
                             }
@@ -1626,7 +1638,7 @@ namespace ReduceDupDir
             System.Media.SystemSounds.Asterisk.Play();
             WriteLog("【検索終了】");
             ButtonCheck.Enabled = true;
-            ButtonExec.Enabled = true;
+            ButtonExec.Enabled = listViewDisp.Items.Count > 0;
             bExecute = false;
         }
 
@@ -1647,6 +1659,7 @@ namespace ReduceDupDir
                     else
                         linearGradientBrush = new LinearGradientBrush(new Point(0, 10), new Point(e.Bounds.Width, 10), Color.White, emColor[editModeNow]);
                     e.Graphics.FillRectangle(linearGradientBrush, e.Bounds);
+                    linearGradientBrush.Dispose();
                     Rectangle r = e.Bounds;
                     r.X += 6;
                     r.Y += 6;
@@ -1711,7 +1724,7 @@ namespace ReduceDupDir
             if (e.Item.SubItems[1].Text[0] == 'A')
                 brush = SystemBrushes.WindowText;
             else
-                brush = new SolidBrush(Color.DarkRed);
+                brush = Brushes.DarkRed;
 
             e.Graphics.DrawString(e.SubItem.Text, this.Font, brush, r);
 
@@ -1827,8 +1840,7 @@ namespace ReduceDupDir
                         {
                             if (pd.Canceled == true)
                                 break;
-                            // An empty line in the delete list becomes an empty word, and IndexOf
-                            // of an empty string returns 0.
+                            // Blank lines are dropped when the list is loaded, so no word is empty.
                             string s3 = d.ToUpper();
                             if (s2.IndexOf(s3) >= 0)
                             {
@@ -2088,7 +2100,8 @@ namespace ReduceDupDir
             pd.Close();
             System.Media.SystemSounds.Asterisk.Play();
             ButtonCheck.Enabled = true;
-            ButtonExec.Enabled = true;
+            // Only a cancelled run leaves rows to go on with.
+            ButtonExec.Enabled = pd.Canceled;
             bExecute = false;
             WriteLog("【処理終了】");
         }
@@ -2183,8 +2196,8 @@ namespace ReduceDupDir
                 try
                 {
                     // The reader is built without an encoding, so the file is read as UTF-8 with
-                    // BOM detection. Each line is one word, matched case-insensitively by
-                    // DeleteFiles.
+                    // BOM detection. Each line that is not empty is one word, matched
+                    // case-insensitively by DeleteFiles.
                     using (StreamReader sr = new StreamReader(filename))
                     {
                         string readWord;
@@ -2192,7 +2205,9 @@ namespace ReduceDupDir
                         {
                             readWord = sr.ReadLine();
                             WriteLog("DeleteList: " + readWord);
-                            strDeleteList.Add(readWord);
+                            // An empty word would be found in every file name.
+                            if (readWord.Length > 0)
+                                strDeleteList.Add(readWord);
                         }
                         sr.Close();
                     }

@@ -139,7 +139,8 @@ namespace ReduceDupDir.Tests
         public void DeleteFiles_DeletesNamesHoldingAWordIgnoringCase_OncePerFile()
         {
             string lower = FileAt("x/a.tmp"), both = FileAt("x/JUNK.TMP"), keep = FileAt("x/keep.txt");
-            File.WriteAllText(StartupFile("ReduceDeleteList.txt"), "TMP\njunk\n");
+            // The blank line is no word: keep.txt stays.
+            File.WriteAllText(StartupFile("ReduceDeleteList.txt"), "TMP\n\njunk\n");
             var f = Start();
             Box(f, "checkBoxDeleteFile").Checked = true;
             Box(f, "checkBoxUseTrashBox").Checked = false;
@@ -218,8 +219,11 @@ namespace ReduceDupDir.Tests
             Assert.Equal("old1\r\nold2\r\nnew", File.ReadAllText(StartupFile("ReduceDeleteList.txt"), Encoding.UTF8));
             Assert.Equal(new[] { "old1", "old2", "new" }, Get<List<string>>(f, "strDeleteList"));
 
-            WhenOpen("FormDeleteList", d => { Press(d, "Clear"); Press(d, "Cancel"); });
+            // An empty old file leaves the list to be shown.
+            File.WriteAllText(StartupFile("ReduceDeleteFiles.txt"), "");
+            WhenOpen("FormDeleteList", d => { shown = Get<TextBox>(d, "textBoxDeleteFiles").Text; Press(d, "Clear"); Press(d, "Cancel"); });
             Click(f, "ButtonList_Click");
+            Assert.Equal("old1\r\nold2\r\nnew", shown);
             Assert.Equal("old1\r\nold2\r\nnew", File.ReadAllText(StartupFile("ReduceDeleteList.txt"), Encoding.UTF8));
 
             WhenOpen("FormDeleteList", d => { Press(d, "Clear"); Press(d, "Close(Save)"); });

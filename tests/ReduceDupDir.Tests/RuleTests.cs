@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ReduceDupDir.Tests
@@ -68,15 +69,50 @@ namespace ReduceDupDir.Tests
         }
 
         [Fact]
-        public void DeleteWordList_KeepsTheOldFileWhenItsTextCannotBeSaved()
+        public void Check_SkipsAPathTooLongToRead_AndFinishes()
+        {
+            string nested = Dir("A/A");
+            string chain = "x";
+            for (char c = 'a'; c <= 'p'; c++)
+                chain = Path.Combine(chain, new string(c, 250));
+            Dir(chain);
+            // Renamed, the top of the chain puts its deepest directory past the longest path the system reads.
+            string top = Path.Combine(Root, new string('z', 250));
+            Directory.Move(Path.Combine(Root, "x"), top);
+            var f = Start();
+            Add(f, Root);
+
+            try
+            {
+                Click(f, "ButtonCheck_Click");
+            }
+            finally
+            {
+                Directory.Move(top, Path.Combine(Root, "x"));
+            }
+
+            Assert.Equal(new[] { nested + " | All Same" }, Rows(f));
+            Assert.True(Get<Button>(f, "ButtonCheck").Enabled);
+        }
+
+        [Fact]
+        public void DeleteWordList_KeepsTheOldFileAndTheDialogOpenWhenTheTextCannotBeSaved()
         {
             File.WriteAllText(StartupFile("ReduceDeleteFiles.txt"), "old");
             Directory.CreateDirectory(StartupFile("ReduceDeleteList.txt"));
             var f = Start();
+            bool keptOpen = false;
 
-            WhenOpen("FormDeleteList", d => Press(d, "Cancel"));
+            WhenOpen("FormDeleteList", d =>
+            {
+                AnswerMessage("OK");
+                Press(d, "Close(Save)");
+                keptOpen = d.Visible;
+                Press(d, "Cancel");
+            });
             Click(f, "ButtonList_Click");
 
+            Assert.True(keptOpen);
             Assert.Equal("old", File.ReadAllText(StartupFile("ReduceDeleteFiles.txt")));
         }
     }

@@ -119,11 +119,7 @@ namespace ReduceDupDir
             set => checkBoxSpaceChange.Checked = value;
         }
 
-        /// <summary>
-        /// The double "C" in this name is part of the public member name. Renaming it breaks
-        /// callers.
-        /// </summary>
-        public bool CcheckBoxPairChecked
+        public bool CheckBoxPairChecked
         {
             get => checkBoxPair.Checked;
             set => checkBoxPair.Checked = value;
@@ -322,7 +318,7 @@ namespace ReduceDupDir
             listViewChangeText.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
             // Items.Count - 1 is the row AddDefText appended. With an empty list and an empty
             // Source, Source is still added as a new row, so the count here is at least 1.
-            int lvCount = checked(listViewChangeText.Items.Count - 1);
+            int lvCount = listViewChangeText.Items.Count - 1;
             listViewChangeText.Items[lvCount].Selected = true;
             listViewChangeText.Focus();
             listViewChangeText.EnsureVisible(lvCount);

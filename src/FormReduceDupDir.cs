@@ -2664,7 +2664,7 @@ namespace ReduceDupDir
             FormOption.Instance.CheckBoxEraseDirChecked = checkBoxEraseDir.Checked;
             FormOption.Instance.CheckBoxDeleteFileChecked = checkBoxDeleteFile.Checked;
             FormOption.Instance.CheckBoxSpaceChangeChecked = Settings.Instance.CheckBoxSpaceChangeChecked;
-            FormOption.Instance.CcheckBoxPairChecked = Settings.Instance.CheckBoxPairCheckChecked;
+            FormOption.Instance.CheckBoxPairChecked = Settings.Instance.CheckBoxPairCheckChecked;
             FormOption.Instance.CheckBoxLanguageChecked = Settings.Instance.CheckBoxLanguageChecked;
             FormOption.Instance.CheckBoxFileNameChecked = Settings.Instance.CheckBoxFileNameChecked;
             FormOption.Instance.CheckBoxIrregularDateChecked = Settings.Instance.CheckBoxIrregularDate;
@@ -2714,7 +2714,7 @@ namespace ReduceDupDir
             checkBoxEraseDir.Checked = FormOption.Instance.CheckBoxEraseDirChecked;
             checkBoxDeleteFile.Checked = FormOption.Instance.CheckBoxDeleteFileChecked;
             Settings.Instance.CheckBoxSpaceChangeChecked = FormOption.Instance.CheckBoxSpaceChangeChecked;
-            Settings.Instance.CheckBoxPairCheckChecked = FormOption.Instance.CcheckBoxPairChecked;
+            Settings.Instance.CheckBoxPairCheckChecked = FormOption.Instance.CheckBoxPairChecked;
             Settings.Instance.CheckBoxFileNameChecked = FormOption.Instance.CheckBoxFileNameChecked;
             Settings.Instance.CheckBoxIrregularDate = FormOption.Instance.CheckBoxIrregularDateChecked;
 

@@ -1461,7 +1461,7 @@ namespace ReduceDupDir
                 int i = 1;
                 foreach (ReplaceSet rs in rlist)
                 {
-                    WriteLog("変換候補：" + ((i++)).ToString());
+                    WriteLog("変換候補：" + (i++).ToString());
                     WriteLog("返還前『" + rs.before + "』");
                     WriteLog("＞＞後【" + rs.after + "】");
                     // Yields every 20 log lines. The counter starts at 1 and is incremented before
@@ -1483,8 +1483,7 @@ namespace ReduceDupDir
                     {
                         string before = rs.before;
                         string after = rs.after;
-                        int p = i++;
-                        WriteLog("ファイル名変更処理:" + ((p + 1)).ToString());
+                        WriteLog("ファイル名変更処理:" + (++i).ToString());
                         WriteLog("ファイル名変更前[" + before + "]");
                         // 新しい名前へ移動
                         if (System.IO.File.Exists(before))
@@ -1980,11 +1979,8 @@ namespace ReduceDupDir
                 // The first column is sized to its header and then widened by 12 pixels, and the
                 // second is narrowed by the same amount.
                 listViewDisp.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
-                var lvch0 = listViewDisp.Columns[0];
-                lvch0.Width += 12;
-
-                var lvch1 = listViewDisp.Columns[1];
-                lvch1.Width -= 12;
+                listViewDisp.Columns[0].Width += 12;
+                listViewDisp.Columns[1].Width -= 12;
             }
             else
             {

@@ -426,7 +426,7 @@ namespace ReduceDupDir
                                   {"ƿ","p", "def:ルーン文字由来"}
                                   };
 
-        private bool SaveRelaceString()
+        private bool SaveReplaceString()
         {
             bool fReturn = true;
             WriteLog(">> SaveReplaceString");
@@ -812,9 +812,9 @@ namespace ReduceDupDir
         /// </summary>
         static string GetProgMes(int now, int all) => now > all ? (now = all).ToString() + " 番目を処理中...(総処理数 " + all.ToString() + ")" : now.ToString() + " 番目を処理中...(総処理数 " + all.ToString() + ")";
 
-        void PdMessUpdate(int now, int all, bool flag)
+        void PdMessUpdate(int now, int all, bool force)
         {
-            if (flag == false)
+            if (force == false)
             {
                 TimeSpan sa;
                 sa = DateTime.Now - lastMessageUpdate;
@@ -830,10 +830,10 @@ namespace ReduceDupDir
             // Progress is a whole percentage capped at 100. For example, now 37 of all 200 gives
             // 37 * 100 / 200 = 18. When all is 0, the division is never reached and 100 is shown.
             if (now < 0) { now = 1; }
-            int c = 100;
-            if (now < all) c = now * 100 / all;
+            int percent = 100;
+            if (now < all) percent = now * 100 / all;
 
-            pd.Value = c; // ゲージ進める
+            pd.Value = percent; // ゲージ進める
             pd.Message = GetProgMes(now, all);
         }
         /// <summary>進捗表示は処理数が少ないとTimeSpanを使用してスキップ処理/// </summary>
@@ -1834,14 +1834,14 @@ namespace ReduceDupDir
                         // Both the file name and each word are upper-cased, so matching ignores
                         // case. It is a substring match, so a word such as "tmp" also hits
                         // "attmpt".
-                        string s2 = Path.GetFileName(s).ToUpper();
-                        foreach (string d in strDeleteList)
+                        string upperName = Path.GetFileName(s).ToUpper();
+                        foreach (string word in strDeleteList)
                         {
                             if (pd.Canceled == true)
                                 break;
                             // Blank lines are dropped when the list is loaded, so no word is empty.
-                            string s3 = d.ToUpper();
-                            if (s2.IndexOf(s3) >= 0)
+                            string upperWord = word.ToUpper();
+                            if (upperName.IndexOf(upperWord) >= 0)
                             {
                                 try
                                 {
@@ -1925,7 +1925,7 @@ namespace ReduceDupDir
                                 IEnumerable<FileInfo> fiList =
                                     di.EnumerateFiles("*", System.IO.SearchOption.AllDirectories);
 
-                                bool flag = false;
+                                bool longPathLogged = false;
                                 // The enumeration covers the whole subtree, so it can be slow on
                                 // large trees. A count of 0 is reported as a hint that nothing
                                 // below could be read.
@@ -1942,10 +1942,10 @@ namespace ReduceDupDir
                                         // line.
                                         if (fname.FullName.Length > 238 || fname.DirectoryName.Length > 236)
                                         {
-                                            if (flag == false)
+                                            if (longPathLogged == false)
                                             {
                                                 WriteLog("フルパス名が246文字を超えています。ネットワークドライブ等環境によってはアクセスができない場合があります。");
-                                                flag = true;
+                                                longPathLogged = true;
                                             }
                                             WriteLog(fname.FullName);
                                         }
@@ -2669,15 +2669,15 @@ namespace ReduceDupDir
             FormOption.Instance.DefLv.Items.Clear();
             for (int i = 0; i < defConvertCharTable.GetLength(0); i++)
             {
-                var aa = FormOption.Instance.DefLv.Items.Add(defConvertCharTable[i, 0]);
-                aa.SubItems.Add(defConvertCharTable[i, 1]);
-                aa.SubItems.Add(defConvertCharTable[i, 2]);
+                var defItem = FormOption.Instance.DefLv.Items.Add(defConvertCharTable[i, 0]);
+                defItem.SubItems.Add(defConvertCharTable[i, 1]);
+                defItem.SubItems.Add(defConvertCharTable[i, 2]);
             }
             foreach (ReplaceClass r in replaceString)
             {
-                var bb = FormOption.Instance.LvText.Items.Add(r.SourceString);
-                bb.SubItems.Add(r.DestString);
-                bb.SubItems.Add(r.InfoMessage);
+                var textItem = FormOption.Instance.LvText.Items.Add(r.SourceString);
+                textItem.SubItems.Add(r.DestString);
+                textItem.SubItems.Add(r.InfoMessage);
             }
             FormOption.Instance.LvText.AutoResizeColumns(ColumnHeaderAutoResizeStyle.HeaderSize);
             form.ShowDialog(this);
@@ -2699,7 +2699,7 @@ namespace ReduceDupDir
                         replaceString.Add(rs);
                     }
                 }
-                SaveRelaceString();
+                SaveReplaceString();
             }
             Settings.Instance.CheckBoxSaveLog = FormOption.Instance.CheckBoxSaveLogChecked;
 

@@ -1,7 +1,5 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
@@ -9,8 +7,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Linq;
 using Microsoft.VisualBasic.FileIO;
-using System.Threading;
-using System.Runtime.InteropServices;
 using System.Text;
 
 namespace ReduceDupDir

@@ -1126,7 +1126,6 @@ namespace ReduceDupDir
                 tempLv.Items[i].Checked = false;
                 string strFile;
                 string strDir;
-                string strDirPath;
                 string strParentFile;
                 bool skipflag = false;
                 nowCount++;

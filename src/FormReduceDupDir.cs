@@ -2086,7 +2086,6 @@ namespace ReduceDupDir
             {
                 SetEditMode((int)EditMode.emSuccess);
                 WriteLog("[変換終了]処理実行数: (" + allCount.ToString() + ")");
-                ButtonExec.Enabled = false;
             }
             pd.Close();
             System.Media.SystemSounds.Asterisk.Play();
